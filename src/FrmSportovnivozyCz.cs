@@ -1,0 +1,86 @@
+using AngleSharp.Dom;
+using Microsoft.Web.WebView2.Core;
+using Newtonsoft.Json;
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Obsalin
+{
+    public partial class FrmSportovnivozyCz : FrmWithCallBack
+    {
+        void RestoreSessionUi()
+        {
+            BtnContinue.Visible = false;
+            var lastProcess = Session.LastProcess;
+            // Only a run whose last recorded step matches this value is resumed; any other value
+            // leaves the window idle with the continue button hidden.
+            var check = lastProcess == global::Module1.SERT("ȌȮȿȏȮȿȪȢȧ", 702022219);
+            if (check)
+            {
+                Category.Enabled = false;
+                LimitResults.Enabled = false;
+                SaveToList.Enabled = false;
+                BtnOtherOptions.Enabled = false;
+                BtnActions.Enabled = false;
+                Progres.Visible = true;
+                BtnExportToExcel.Visible = false;
+                // The session flags are set before GetDetail starts, so the resumed run sees
+                // itself as processing with scrolling stopped.
+                Session.IsProcessing = true;
+                Session.IsStopScroll = true;
+                BtnProses.Text = Sunny.UI.BaseConfig<CT>.Current.Stop;
+                BtnProses.Enabled = true;
+                timerSaveSetting.Enabled = true;
+                timerSaveToDb.Enabled = true;
+                GetDetail();
+            }
+        }
+        void HideWaitingIndicator()
+        {
+            TimerWaiting.Stop();
+            Waiting.Visible = false;
+        }
+
+        void ApplyFilterUrls()
+        {
+            if (!string.IsNullOrEmpty(Session.Cfg.FilterUrls))
+            {
+                // Empty entries are kept by StringSplitOptions.None and are passed to the browser
+                // with the rest.
+                var temp = Session.Cfg.FilterUrls.Split(global::Module1.SERT("\uF49C", 401405152), StringSplitOptions.None);
+                Browser.InitFilterUrl(temp, CoreWebView2WebResourceContext.All);
+            }
+        }
+
+        void ResetToIdleState()
+        {
+            Session.IsStopScroll = true;
+            Session.IsProcessing = false;
+            Category.Enabled = true;
+            LimitResults.Enabled = true;
+            SaveToList.Enabled = true;
+            BtnAddList.Enabled = true;
+            BtnRefreshList.Enabled = true;
+            BtnOtherOptions.Enabled = true;
+            BtnActions.Enabled = true;
+            BtnProses.Text = Sunny.UI.BaseConfig<CT>.Current.Start;
+            BtnProses.Enabled = true;
+            Progres.Visible = false;
+            // Export stays hidden when the run produced no rows.
+            BtnExportToExcel.Visible = Result.Datas.Count > 0;
+            timerSaveSetting.Enabled = false;
+            timerSaveToDb.Enabled = false;
+            // The stop time is stamped before SaveSession so the saved session carries it.
+            Session.LastUpdate = DateTime.Now;
+            SaveSession(false);
+        }
+
+        void AdvanceProgress()
+        {
+            // No upper bound is checked here.
+            Progres.Value += 1;
+        }
+    }
+}
