@@ -1,6 +1,7 @@
 using Mapster;
 using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
+using Obsalin.SportovnivozyCz.Model;
 using SixLabors.ImageSharp.Formats.Jpeg;
 using SixLabors.ImageSharp.PixelFormats;
 using SixLabors.ImageSharp.Processing;
@@ -20,7 +21,7 @@ namespace Obsalin
         public async void caocaogo()
         {
             int stepIndex = 0;
-            Session.LastProcess = "Choose target";
+            Session.LastProcess = global::Module1.SERT("ȌȮȿȏȮȿȪȢȧ", 702022219);
             string pageUrl = "";
             try
             {
@@ -214,7 +215,7 @@ namespace Obsalin
                             }
                             CallSiteCache.AccountTextSite.Target(CallSiteCache.AccountTextSite, FrmMenu, Account, Result.Datas.Count.ToString());
                             stepIndex = 20;
-                            this.Invoke(new Action(() => Progres.Value += 1));
+                            this.Invoke(new Action(AdvanceProgress));
                             stepIndex = 21;
                             if (Session.IsDebug == true) AddLog(JsonConvert.SerializeObject(leadContext.Lead2), global::Module1.SERT("跒践跽跴", 721128859), true);
                             if (Session.IsProcessing == false) return;
@@ -226,7 +227,7 @@ namespace Obsalin
                     await Task.Delay(delay * 1000);
                 }
                 stepIndex = 23;
-                StopScrape();
+                ResetToIdleState();
                 timerSaveSetting.Enabled = false;
                 Session.LastProcess = global::Module1.SERT("ᘹᘕᘗᘊᘖᘟᘎᘟ", 136713850);
                 Session.LastUpdate = DateTime.Now;

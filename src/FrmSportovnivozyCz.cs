@@ -5,11 +5,61 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using WebView2.DevTools.Dom;
 
 namespace Obsalin
 {
     public partial class FrmSportovnivozyCz : FrmWithCallBack
     {
+        WebView2DevToolsContext Driver;
+        int waitingSeconds;
+
+        public FrmSportovnivozyCz()
+        {
+            InitializeComponent();
+            ToolName = "SportovnivozyCz";
+        }
+
+        async void FrmSportovnivozyCz_Load(object sender, EventArgs e)
+        {
+            LoadSession();
+            await Browser.WebView.EnsureCoreWebView2Async();
+            Driver = await Browser.WebView.CoreWebView2.CreateDevToolsContextAsync();
+            ApplyFilterUrls();
+            RestoreSessionUi();
+        }
+
+        void BtnProses_Click(object sender, EventArgs e)
+        {
+            if (Session.IsProcessing)
+            {
+                ResetToIdleState();
+                return;
+            }
+            Session.LastProcess = global::Module1.SERT("ȌȮȿȏȮȿȪȢȧ", 702022219);
+            RestoreSessionUi();
+        }
+
+        void ShowWaiting(int seconds)
+        {
+            waitingSeconds = seconds;
+            Waiting.Text = waitingSeconds + " s";
+            Waiting.Visible = true;
+            TimerWaiting.Start();
+        }
+
+        void TimerWaiting_Tick(object sender, EventArgs e)
+        {
+            waitingSeconds--;
+            Waiting.Text = waitingSeconds + " s";
+            if (waitingSeconds <= 0) HideWaitingIndicator();
+        }
+
+        void timerSaveSetting_Tick(object sender, EventArgs e)
+        {
+            SaveSession(false);
+        }
+
         void RestoreSessionUi()
         {
             BtnContinue.Visible = false;
@@ -34,7 +84,7 @@ namespace Obsalin
                 BtnProses.Enabled = true;
                 timerSaveSetting.Enabled = true;
                 timerSaveToDb.Enabled = true;
-                GetDetail();
+                caocaogo();
             }
         }
         void HideWaitingIndicator()
@@ -49,7 +99,7 @@ namespace Obsalin
             {
                 // Empty entries are kept by StringSplitOptions.None and are passed to the browser
                 // with the rest.
-                var temp = Session.Cfg.FilterUrls.Split(global::Module1.SERT("\uF49C", 401405152), StringSplitOptions.None);
+                var temp = Session.Cfg.FilterUrls.Split(new[] { global::Module1.SERT("\uF49C", 401405152) }, StringSplitOptions.None);
                 Browser.InitFilterUrl(temp, CoreWebView2WebResourceContext.All);
             }
         }

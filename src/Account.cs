@@ -1,0 +1,10 @@
+namespace Obsalin
+{
+    /// <summary>
+    /// Account
+    /// 账户
+    /// </summary>
+    public class Account
+    {
+    }
+}
