@@ -18,7 +18,7 @@ namespace Obsalin
     public partial class FrmSportovnivozyCz : FrmWithCallBack
     {
 
-        public async void caocaogo()
+        public async void GetDetail()
         {
             int stepIndex = 0;
             Session.LastProcess = global::Module1.SERT("ȌȮȿȏȮȿȪȢȧ", 702022219);

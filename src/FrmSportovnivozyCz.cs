@@ -84,7 +84,7 @@ namespace Obsalin
                 BtnProses.Enabled = true;
                 timerSaveSetting.Enabled = true;
                 timerSaveToDb.Enabled = true;
-                caocaogo();
+                GetDetail();
             }
         }
         void HideWaitingIndicator()
