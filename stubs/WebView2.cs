@@ -18,11 +18,6 @@ namespace Microsoft.Web.WebView2.Core
 {
     public enum CoreWebView2WebResourceContext { All, Document }
 
-    public class CoreWebView2WebResourceRequest
-    {
-        public string Uri { get; internal set; }
-    }
-
     public class CoreWebView2WebResourceResponse
     {
     }
@@ -37,7 +32,6 @@ namespace Microsoft.Web.WebView2.Core
 
     public class CoreWebView2WebResourceRequestedEventArgs : EventArgs
     {
-        public CoreWebView2WebResourceRequest Request { get; internal set; }
         public CoreWebView2WebResourceResponse Response { get; set; }
     }
 
@@ -62,7 +56,7 @@ namespace Microsoft.Web.WebView2.Core
 
         public async void Navigate(string uri)
         {
-            var request = new CoreWebView2WebResourceRequestedEventArgs { Request = new CoreWebView2WebResourceRequest { Uri = uri } };
+            var request = new CoreWebView2WebResourceRequestedEventArgs();
             if (filters.Any(filter => filter.IsMatch(uri))) WebResourceRequested?.Invoke(this, request);
             var page = new HtmlAgilityPack.HtmlDocument();
             if (request.Response == null)
