@@ -1,5 +1,6 @@
 // Stand-in for TesseractOCR, which is not served here: it runs Debian's tesseract program on the image.
-// Debian's tesseract brings its own language data, so the data path handed in is not used.
+// Debian's tesseract brings its own language data, so the data path handed in is not used, and each run
+// ends with its process, so there is nothing to release on Dispose.
 using System.Diagnostics;
 
 namespace TesseractOCR.Enums
@@ -10,7 +11,7 @@ namespace TesseractOCR.Enums
 
 namespace TesseractOCR.Pix
 {
-    public class Image
+    public class Image : System.IDisposable
     {
         internal string Path;
 
@@ -18,17 +19,25 @@ namespace TesseractOCR.Pix
         {
             return new Image { Path = path };
         }
+
+        public void Dispose()
+        {
+        }
     }
 }
 
 namespace TesseractOCR
 {
-    public class Page
+    public class Page : System.IDisposable
     {
         public string Text { get; internal set; }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class Engine
+    public class Engine : System.IDisposable
     {
         public Engine(string dataPath, Enums.Language language, Enums.EngineMode engineMode, object configFiles, object initialOptions, bool setOnlyNonDebugVariables, object logger)
         {
@@ -43,6 +52,10 @@ namespace TesseractOCR
                 tesseract.WaitForExit();
                 return new Page { Text = text };
             }
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for Microsoft.Web.WebView2 (the WebView2 control and its CoreWebView2): the Edge runtime they
-// drive does not run here. It renders nothing. It loads a page over http(s) or from a file, raises the
-// request-filter event for a navigation that matches a filter and leaves the page empty when the handler
-// answers with a response of its own (a block), and keeps the page's DOM (HtmlAgilityPack) for the
-// WebView2.DevTools.Dom stand-in.
+// drive does not run here. It renders nothing. It refuses an address that is not absolute, loads a page
+// over http(s) or from a file, raises the request-filter event for a navigation that matches a filter and
+// leaves the page empty when the handler answers with a response of its own (a block), and keeps the
+// page's DOM (HtmlAgilityPack) for the WebView2.DevTools.Dom stand-in.
 using Microsoft.Web.WebView2.Core;
 using System;
 using System.Collections.Generic;
@@ -54,7 +54,14 @@ namespace Microsoft.Web.WebView2.Core
             filters.Add(new Regex("^" + Regex.Escape(uri).Replace(@"\*", ".*") + "$"));
         }
 
-        public async void Navigate(string uri)
+        /// <summary>As the runtime does, refuses at once an address that is not absolute.</summary>
+        public void Navigate(string uri)
+        {
+            if (!Uri.TryCreate(uri, UriKind.Absolute, out _)) throw new ArgumentException("Not an absolute URI: " + uri, nameof(uri));
+            Load(uri);
+        }
+
+        async void Load(string uri)
         {
             var request = new CoreWebView2WebResourceRequestedEventArgs();
             if (filters.Any(filter => filter.IsMatch(uri))) WebResourceRequested?.Invoke(this, request);

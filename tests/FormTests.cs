@@ -47,7 +47,7 @@ namespace Obsalin.Tests
         {
             var session = new AppSession("SportovnivozyCz", "Test", new AppSettings { IntervalDetailMin = interval, IntervalDetailMax = interval, FilterUrls = filterUrls });
             session.LastProcess = lastProcess;
-            session.Targets.AddRange(pages.Select(page => new LeadTarget { Url = Site + page }));
+            session.Targets.AddRange(pages.Select(page => new LeadTarget { Url = page.EndsWith(".html") ? Site + page : page }));
             File.WriteAllText(Path.Combine(folder, "SportovnivozyCz.json"), JsonConvert.SerializeObject(session));
             form = new FrmSportovnivozyCz { FrmMenu = menu, Account = new Account() };
             form.Show();
@@ -72,7 +72,8 @@ namespace Obsalin.Tests
         [Fact]
         public void Start_RunsTheDetailPassOverTheTargets()
         {
-            Open("", 0, "", "a.html", "b.html", "a.html", "c.html");
+            // The address without a scheme fails its lead, which stays in the targets; the pass goes on.
+            Open("", 0, "", "a.html", "www.dealer.example/inzerce/123", "b.html", "a.html", "c.html");
             form.BtnProses.PerformClick();
             Pump(() => completed, 60);
 
@@ -86,7 +87,7 @@ namespace Obsalin.Tests
             Assert.Equal("3", menu.Count);
             Assert.False(form.Waiting.Visible);
             var saved = Saved();
-            Assert.Empty(saved.Targets);
+            Assert.Equal("www.dealer.example/inzerce/123", saved.Targets.Single().Url);
             Assert.Equal(3, saved.Results.Count);
             Assert.Equal(global::Module1.SERT("ᘹᘕᘗᘊᘖᘟᘎᘟ", 136713850), saved.LastProcess);
             Assert.Contains(form.Session.Logs, x => x.Message == CT.Current.Completed);
