@@ -40,18 +40,18 @@ namespace Obsalin
                     try
                     {
                         stepIndex = 3;
-                        leadContext.Lead2 = currentTarget.Adapt<Lead>();
+                        leadContext.Lead = currentTarget.Adapt<Lead>();
                         rowIndex = rowIndex + 1;
-                        pageUrl = leadContext.Lead2.Url;
-                        AddLog(string.Format(global::Module1.SERT("", 778124040), CT.Current.GetDetail, rowIndex, progress.Total, leadContext.Lead2.Name), global::Module1.SERT("ㅨㅏㅇㅎ", 1326919969), true);
-                        await Browser.NavigateAndWaitAsync(leadContext.Lead2.Url, 30000);
+                        pageUrl = leadContext.Lead.Url;
+                        AddLog(string.Format(global::Module1.SERT("", 778124040), CT.Current.GetDetail, rowIndex, progress.Total, leadContext.Lead.Name), global::Module1.SERT("ㅨㅏㅇㅎ", 1326919969), true);
+                        await Browser.NavigateAndWaitAsync(leadContext.Lead.Url, 30000);
                         await Task.Delay(500);
                         if (Session.IsProcessing == false) return;
                         stepIndex = 12;
                         var existingLead = Result.Datas.Where(leadContext.IsDuplicateLead).FirstOrDefault();
                         if (existingLead != null)
                         {
-                            AddLog(string.Format(global::Module1.SERT("", 246303752), stepIndex, leadContext.Lead2.Url, CT.Current.DuplicateData), global::Module1.SERT("끇끠끨끡", 1680453646), true);
+                            AddLog(string.Format(global::Module1.SERT("", 246303752), stepIndex, leadContext.Lead.Url, CT.Current.DuplicateData), global::Module1.SERT("끇끠끨끡", 1680453646), true);
                             Session.Targets.RemoveAll(leadContext.IsDuplicateTarget);
                         }
                         else
@@ -60,16 +60,16 @@ namespace Obsalin
                             var nameElement = await WebView2Helper.FindElementSafe(Driver, "//h1", true);
                             if (nameElement != null)
                             {
-                                leadContext.Lead2.Name = await nameElement.GetInnerTextAsync();
+                                leadContext.Lead.Name = await nameElement.GetInnerTextAsync();
                             }
                             else
                             {
-                                leadContext.Lead2.Name = "";
+                                leadContext.Lead.Name = "";
                             }
                             var existingLead2 = Result.Datas.Where(leadContext.IsDuplicateLeadByDetail).FirstOrDefault();
                             if (existingLead2 != null)
                             {
-                                AddLog(string.Format(global::Module1.SERT("", 643720597), stepIndex, leadContext.Lead2.Url, CT.Current.DuplicateData), global::Module1.SERT("셶셑셙셐", 606323007), true);
+                                AddLog(string.Format(global::Module1.SERT("", 643720597), stepIndex, leadContext.Lead.Url, CT.Current.DuplicateData), global::Module1.SERT("셶셑셙셐", 606323007), true);
                                 Session.Targets.RemoveAll(leadContext.IsDuplicateTargetByDetail);
                             }
                             else
@@ -78,32 +78,32 @@ namespace Obsalin
                                 var websiteElement = await WebView2Helper.FindElementSafe(Driver, "//a[contains(@data-devparam, 'part=Web')]", true);
                                 if (websiteElement != null)
                                 {
-                                    leadContext.Lead2.Website = await websiteElement.EvaluateFunctionAsync<string>("x => x.getAttribute('href')", websiteElement);
+                                    leadContext.Lead.Website = await websiteElement.EvaluateFunctionAsync<string>("x => x.getAttribute('href')", websiteElement);
                                 }
 
                                 var emailElement = await WebView2Helper.FindElementSafe(Driver, "//a[contains(@data-devparam, 'part=Mail')]", true);
                                 if (emailElement != null)
                                 {
-                                    leadContext.Lead2.Email = await emailElement.GetInnerTextAsync();
+                                    leadContext.Lead.Email = await emailElement.GetInnerTextAsync();
                                 }
 
                                 var stateElement = await WebView2Helper.FindElementSafe(Driver, global::Module1.SERT("", 326159116), true);
                                 if (stateElement != null)
                                 {
-                                    leadContext.Lead2.State = await stateElement.GetInnerTextAsync();
-                                    leadContext.Lead2.State = leadContext.Lead2.State.GetAfter(global::Module1.SERT("ᖨᖑᖂᖉᗙᗃ", 2108626403));
-                                    leadContext.Lead2.State = leadContext.Lead2.State.GetBefore(global::Module1.SERT("蟈", 1432520642));
+                                    leadContext.Lead.State = await stateElement.GetInnerTextAsync();
+                                    leadContext.Lead.State = leadContext.Lead.State.GetAfter(global::Module1.SERT("ᖨᖑᖂᖉᗙᗃ", 2108626403));
+                                    leadContext.Lead.State = leadContext.Lead.State.GetBefore(global::Module1.SERT("蟈", 1432520642));
                                 }
 
                                 stepIndex = 9;
                                 var phoneElement = await WebView2Helper.FindElementSafe(Driver, "//a[contains(@data-devparam, 'part=Phone')]", true);
                                 if (phoneElement != null)
                                 {
-                                    leadContext.Lead2.Phone = await phoneElement.GetInnerTextAsync();
-                                    if (leadContext.Lead2.Phone.Contains(','))
+                                    leadContext.Lead.Phone = await phoneElement.GetInnerTextAsync();
+                                    if (leadContext.Lead.Phone.Contains(','))
                                     {
-                                        leadContext.Lead2.Phone2 = StringEx.SplitLast(leadContext.Lead2.Phone, global::Module1.SERT("딓", 158840127), false);
-                                        leadContext.Lead2.Phone = leadContext.Lead2.Phone.GetBefore(global::Module1.SERT("뾹", 261668757));
+                                        leadContext.Lead.Phone2 = StringEx.SplitLast(leadContext.Lead.Phone, global::Module1.SERT("딓", 158840127), false);
+                                        leadContext.Lead.Phone = leadContext.Lead.Phone.GetBefore(global::Module1.SERT("뾹", 261668757));
                                     }
                                 }
 
@@ -136,7 +136,7 @@ namespace Obsalin
                                             using (var ocrPage = ocrEngine.Process(ocrImage))
                                             {
                                                 stepIndex = 17;
-                                                leadContext.Lead2.Phone = ocrPage.Text;
+                                                leadContext.Lead.Phone = ocrPage.Text;
                                             }
                                         }
                                     }
@@ -156,62 +156,62 @@ namespace Obsalin
                                     if (coordinateElement != null)
                                     {
                                         string mapLink = await coordinateElement.GetAttributeAsync(global::Module1.SERT("\uF2C3\uF2D9\uF2CE\uF2CD", 234091179));
-                                        leadContext.Lead2.Latitude = StringHelper.GetBetween(mapLink, global::Module1.SERT("ȁɄ", 411632249), global::Module1.SERT("ꋕ", 385655539));
-                                        leadContext.Lead2.Longitude = StringHelper.GetBetween(mapLink, global::Module1.SERT("썩쌭", 703316752), global::Module1.SERT("帇", 1018650145));
+                                        leadContext.Lead.Latitude = StringHelper.GetBetween(mapLink, global::Module1.SERT("ȁɄ", 411632249), global::Module1.SERT("ꋕ", 385655539));
+                                        leadContext.Lead.Longitude = StringHelper.GetBetween(mapLink, global::Module1.SERT("썩쌭", 703316752), global::Module1.SERT("帇", 1018650145));
                                     }
                                 }
-                                leadContext.Lead2.Country = "cz";
+                                leadContext.Lead.Country = "cz";
                                 stepIndex = 15;
-                                leadContext.Lead2.Search = Session.SearchKeyword;
-                                leadContext.Lead2.Category = Session.Category;
+                                leadContext.Lead.Search = Session.SearchKeyword;
+                                leadContext.Lead.Category = Session.Category;
                                 stepIndex = 16;
                                 string phoneCountryCode = StringHelper.GetBetween(Session.Cfg.PhoneFormat, global::Module1.SERT("皔", 865564351), global::Module1.SERT("ˋ", 17171170));
                                 stepIndex = 17;
-                                if (string.IsNullOrEmpty(leadContext.Lead2.Phone) == false)
+                                if (string.IsNullOrEmpty(leadContext.Lead.Phone) == false)
                                 {
-                                    if (Regex.IsMatch(leadContext.Lead2.Phone, global::Module1.SERT("ㄎㅠㄬㄌㅻ", 1357459792) + phoneCountryCode + global::Module1.SERT("\uE3AA\uE388", 1720050646) + phoneCountryCode) == false)
+                                    if (Regex.IsMatch(leadContext.Lead.Phone, global::Module1.SERT("ㄎㅠㄬㄌㅻ", 1357459792) + phoneCountryCode + global::Module1.SERT("\uE3AA\uE388", 1720050646) + phoneCountryCode) == false)
                                     {
                                         string phoneSuffix = global::Module1.SERT("", 5108659) + phoneCountryCode.Replace(global::Module1.SERT("㽿", 586563412), "").Length.ToString() + global::Module1.SERT("ⵓ", 539766062);
-                                        string phoneDigits = Regex.Replace(leadContext.Lead2.Phone, phoneSuffix, "");
-                                        leadContext.Lead2.Phone = phoneCountryCode + phoneDigits;
+                                        string phoneDigits = Regex.Replace(leadContext.Lead.Phone, phoneSuffix, "");
+                                        leadContext.Lead.Phone = phoneCountryCode + phoneDigits;
                                     }
-                                    leadContext.Lead2.Phone = leadContext.Lead2.Phone.ReplaceByEmpty(global::Module1.SERT("\u0007", 1499725866), global::Module1.SERT("꼶", 1186639645), global::Module1.SERT("͂", 745014114), global::Module1.SERT("ᵗ", 1830690175), global::Module1.SERT("蟍", 1556908004), global::Module1.SERT("ﾘ", 841220022));
+                                    leadContext.Lead.Phone = leadContext.Lead.Phone.ReplaceByEmpty(global::Module1.SERT("\u0007", 1499725866), global::Module1.SERT("꼶", 1186639645), global::Module1.SERT("͂", 745014114), global::Module1.SERT("ᵗ", 1830690175), global::Module1.SERT("蟍", 1556908004), global::Module1.SERT("ﾘ", 841220022));
                                     string fullName = global::Module1.SERT("㙽", 573978147) + phoneCountryCode;
-                                    leadContext.Lead2.Phone = Regex.Replace(leadContext.Lead2.Phone, fullName, global::Module1.SERT("乜", 1463438956));
+                                    leadContext.Lead.Phone = Regex.Replace(leadContext.Lead.Phone, fullName, global::Module1.SERT("乜", 1463438956));
                                 }
                                 stepIndex = 18;
-                                if (string.IsNullOrEmpty(leadContext.Lead2.Phone2) == false)
+                                if (string.IsNullOrEmpty(leadContext.Lead.Phone2) == false)
                                 {
-                                    if (Regex.IsMatch(leadContext.Lead2.Phone2, global::Module1.SERT("ꮮꯀꮌꮬꯛ", 1267248112) + phoneCountryCode + global::Module1.SERT("쫲쫐", 1149160078) + phoneCountryCode) == false)
+                                    if (Regex.IsMatch(leadContext.Lead.Phone2, global::Module1.SERT("ꮮꯀꮌꮬꯛ", 1267248112) + phoneCountryCode + global::Module1.SERT("쫲쫐", 1149160078) + phoneCountryCode) == false)
                                     {
                                         string phone2Suffix = global::Module1.SERT("멐먧멐멨멷", 1359133196) + phoneCountryCode.Replace(global::Module1.SERT("ퟹ", 1938675666), "").Length.ToString() + global::Module1.SERT("\uDDB8", 1601494469);
-                                        string phone2Suffix2 = Regex.Replace(leadContext.Lead2.Phone2, phone2Suffix, "");
-                                        leadContext.Lead2.Phone2 = phoneCountryCode + phone2Suffix2;
+                                        string phone2Suffix2 = Regex.Replace(leadContext.Lead.Phone2, phone2Suffix, "");
+                                        leadContext.Lead.Phone2 = phoneCountryCode + phone2Suffix2;
                                     }
-                                    leadContext.Lead2.Phone2 = leadContext.Lead2.Phone2.ReplaceByEmpty(global::Module1.SERT("\uE974", 1171777881), global::Module1.SERT("\uE9C1", 836626922), global::Module1.SERT("䦔", 1370507700), global::Module1.SERT("룎", 936622310), global::Module1.SERT("횽", 1121834644), global::Module1.SERT("⛯", 1657874113));
+                                    leadContext.Lead.Phone2 = leadContext.Lead.Phone2.ReplaceByEmpty(global::Module1.SERT("\uE974", 1171777881), global::Module1.SERT("\uE9C1", 836626922), global::Module1.SERT("䦔", 1370507700), global::Module1.SERT("룎", 936622310), global::Module1.SERT("횽", 1121834644), global::Module1.SERT("⛯", 1657874113));
                                     string phone2Filter = global::Module1.SERT("\uEBDB", 1115614085) + phoneCountryCode;
-                                    leadContext.Lead2.Phone2 = Regex.Replace(leadContext.Lead2.Phone2, phone2Filter, global::Module1.SERT("䚎", 63129278));
+                                    leadContext.Lead.Phone2 = Regex.Replace(leadContext.Lead.Phone2, phone2Filter, global::Module1.SERT("䚎", 63129278));
                                 }
                                 stepIndex = 21;
-                                if (string.IsNullOrEmpty(leadContext.Lead2.Phone) == false) leadContext.Lead2.Phone = StringHelper.FormatPhone(leadContext.Lead2.Phone, Session.Cfg.PhoneFormat, Session.Cfg.FilterPhoneInitial);
-                                if (string.IsNullOrEmpty(leadContext.Lead2.Phone2) == false) leadContext.Lead2.Phone2 = StringHelper.FormatPhone(leadContext.Lead2.Phone2, Session.Cfg.PhoneFormat, Session.Cfg.FilterPhoneInitial);
-                                if (leadContext.Lead2.Phone == leadContext.Lead2.Phone2) leadContext.Lead2.Phone2 = null;
-                                if (string.IsNullOrEmpty(leadContext.Lead2.Phone))
+                                if (string.IsNullOrEmpty(leadContext.Lead.Phone) == false) leadContext.Lead.Phone = StringHelper.FormatPhone(leadContext.Lead.Phone, Session.Cfg.PhoneFormat, Session.Cfg.FilterPhoneInitial);
+                                if (string.IsNullOrEmpty(leadContext.Lead.Phone2) == false) leadContext.Lead.Phone2 = StringHelper.FormatPhone(leadContext.Lead.Phone2, Session.Cfg.PhoneFormat, Session.Cfg.FilterPhoneInitial);
+                                if (leadContext.Lead.Phone == leadContext.Lead.Phone2) leadContext.Lead.Phone2 = null;
+                                if (string.IsNullOrEmpty(leadContext.Lead.Phone))
                                 {
-                                    leadContext.Lead2.Phone = leadContext.Lead2.Phone2;
-                                    leadContext.Lead2.Phone2 = null;
+                                    leadContext.Lead.Phone = leadContext.Lead.Phone2;
+                                    leadContext.Lead.Phone2 = null;
                                 }
-                                if (leadContext.Lead2.Phone.IsNotNullOrEmpty() && leadContext.Lead2.Phone.Length > 14)
+                                if (leadContext.Lead.Phone.IsNotNullOrEmpty() && leadContext.Lead.Phone.Length > 14)
                                 {
-                                    leadContext.Lead2.Phone = null;
+                                    leadContext.Lead.Phone = null;
                                 }
-                                if (leadContext.Lead2.Phone2.IsNotNullOrEmpty() && leadContext.Lead2.Phone2.Length > 14)
+                                if (leadContext.Lead.Phone2.IsNotNullOrEmpty() && leadContext.Lead.Phone2.Length > 14)
                                 {
-                                    leadContext.Lead2.Phone2 = null;
+                                    leadContext.Lead.Phone2 = null;
                                 }
                                 stepIndex = 19;
                                 Session.Targets.RemoveAll(leadContext.IsCurrentTarget);
-                                Result.AddData(leadContext.Lead2);
+                                Result.AddData(leadContext.Lead);
                                 Session.LastUpdate = DateTime.Now;
                                 SaveSession(false);
                                 if (CallSiteCache.AccountTextSite == null)
@@ -227,7 +227,7 @@ namespace Obsalin
                                 stepIndex = 20;
                                 this.Invoke(new Action(AdvanceProgress));
                                 stepIndex = 21;
-                                if (Session.IsDebug == true) AddLog(JsonConvert.SerializeObject(leadContext.Lead2), global::Module1.SERT("跒践跽跴", 721128859), true);
+                                if (Session.IsDebug == true) AddLog(JsonConvert.SerializeObject(leadContext.Lead), global::Module1.SERT("跒践跽跴", 721128859), true);
                                 if (Session.IsProcessing == false) return;
                             }
                         }

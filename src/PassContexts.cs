@@ -23,17 +23,17 @@ namespace Obsalin
     /// <summary>The lead at hand in the detail pass, and the matches against it.</summary>
     public class LeadContext
     {
-        public Lead Lead2;
+        public Lead Lead;
 
-        public bool IsDuplicateLead(Lead lead) => lead.Url == Lead2.Url;
+        public bool IsDuplicateLead(Lead lead) => lead.Url == Lead.Url;
 
-        public bool IsDuplicateLeadByDetail(Lead lead) => lead.Name == Lead2.Name;
+        public bool IsDuplicateLeadByDetail(Lead lead) => lead.Name == Lead.Name;
 
         public bool IsDuplicateTarget(LeadTarget target) => IsCurrentTarget(target);
 
         public bool IsDuplicateTargetByDetail(LeadTarget target) => IsCurrentTarget(target);
 
-        public bool IsCurrentTarget(LeadTarget target) => target.Url == Lead2.Url;
+        public bool IsCurrentTarget(LeadTarget target) => target.Url == Lead.Url;
     }
 
     /// <summary>Draws the phone image onto a canvas.</summary>
