@@ -66,8 +66,8 @@ namespace Obsalin
                             {
                                 leadContext.Lead.Name = "";
                             }
-                            var existingLead2 = Result.Datas.Where(leadContext.IsDuplicateLeadByDetail).FirstOrDefault();
-                            if (existingLead2 != null)
+                            var existingLeadByDetail = Result.Datas.Where(leadContext.IsDuplicateLeadByDetail).FirstOrDefault();
+                            if (existingLeadByDetail != null)
                             {
                                 AddLog(string.Format(global::Module1.SERT("", 643720597), stepIndex, leadContext.Lead.Url, CT.Current.DuplicateData), global::Module1.SERT("셶셑셙셐", 606323007), true);
                                 Session.Targets.RemoveAll(leadContext.IsDuplicateTargetByDetail);
@@ -176,8 +176,8 @@ namespace Obsalin
                                         leadContext.Lead.Phone = phoneCountryCode + phoneDigits;
                                     }
                                     leadContext.Lead.Phone = leadContext.Lead.Phone.ReplaceByEmpty(global::Module1.SERT("\u0007", 1499725866), global::Module1.SERT("꼶", 1186639645), global::Module1.SERT("͂", 745014114), global::Module1.SERT("ᵗ", 1830690175), global::Module1.SERT("蟍", 1556908004), global::Module1.SERT("ﾘ", 841220022));
-                                    string fullName = global::Module1.SERT("㙽", 573978147) + phoneCountryCode;
-                                    leadContext.Lead.Phone = Regex.Replace(leadContext.Lead.Phone, fullName, global::Module1.SERT("乜", 1463438956));
+                                    string phoneFilter = global::Module1.SERT("㙽", 573978147) + phoneCountryCode;
+                                    leadContext.Lead.Phone = Regex.Replace(leadContext.Lead.Phone, phoneFilter, global::Module1.SERT("乜", 1463438956));
                                 }
                                 stepIndex = 18;
                                 if (string.IsNullOrEmpty(leadContext.Lead.Phone2) == false)
@@ -185,8 +185,8 @@ namespace Obsalin
                                     if (Regex.IsMatch(leadContext.Lead.Phone2, global::Module1.SERT("ꮮꯀꮌꮬꯛ", 1267248112) + phoneCountryCode + global::Module1.SERT("쫲쫐", 1149160078) + phoneCountryCode) == false)
                                     {
                                         string phone2Suffix = global::Module1.SERT("멐먧멐멨멷", 1359133196) + phoneCountryCode.Replace(global::Module1.SERT("ퟹ", 1938675666), "").Length.ToString() + global::Module1.SERT("\uDDB8", 1601494469);
-                                        string phone2Suffix2 = Regex.Replace(leadContext.Lead.Phone2, phone2Suffix, "");
-                                        leadContext.Lead.Phone2 = phoneCountryCode + phone2Suffix2;
+                                        string phone2Digits = Regex.Replace(leadContext.Lead.Phone2, phone2Suffix, "");
+                                        leadContext.Lead.Phone2 = phoneCountryCode + phone2Digits;
                                     }
                                     leadContext.Lead.Phone2 = leadContext.Lead.Phone2.ReplaceByEmpty(global::Module1.SERT("\uE974", 1171777881), global::Module1.SERT("\uE9C1", 836626922), global::Module1.SERT("䦔", 1370507700), global::Module1.SERT("룎", 936622310), global::Module1.SERT("횽", 1121834644), global::Module1.SERT("⛯", 1657874113));
                                     string phone2Filter = global::Module1.SERT("\uEBDB", 1115614085) + phoneCountryCode;
