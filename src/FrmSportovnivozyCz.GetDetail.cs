@@ -248,13 +248,13 @@ namespace Obsalin
                 Session.LastUpdate = DateTime.Now;
                 SaveSession(false);
                 stepIndex = 24;
-                int maxProgress = 10000;
-                int processedCount = 0;
-                while (processedCount < maxProgress / 100)
+                int maxWaitMs = 10000;
+                int pollCount = 0;
+                while (pollCount < maxWaitMs / 100)
                 {
                     if (Result.Datas.Where(x => x.Progres < 2).Count() == 0) break;
                     await Task.Delay(100);
-                    processedCount++;
+                    pollCount++;
                 }
                 stepIndex = 25;
                 Browser.WebView.CoreWebView2.Navigate(pageUrl);
