@@ -42,9 +42,9 @@ namespace Obsalin
             TargetLimit = 10;
             IsDebug = false;
             IsLoadImage = false;
-            // The expression evaluates to 1, so paging and scroll counting start at 1, not 0.
-            Page = 1 - 2 + 2;
-            ScrollKe = 1 - 2 + 2;
+            // Paging and scroll counting start at 1, not 0.
+            Page = 1;
+            ScrollKe = 1;
             IsProcessing = false;
             IsStopScroll = false;
             Cfg = cfg;
@@ -53,11 +53,10 @@ namespace Obsalin
             Logs = new List<Log>();
             ListIds = new List<string>();
             ListIdsStr = new List<string>();
-            // Each of these evaluates to 0; the insert, update and ignored counts start empty for
-            // every run.
-            JmlInsert = 0 - 2 + 2;
-            JmlUpdate = 0 - 2 + 2;
-            JmlIgnored = 0 - 2 + 2;
+            // The insert, update and ignored counts start empty for every run.
+            JmlInsert = 0;
+            JmlUpdate = 0;
+            JmlIgnored = 0;
             // LastUpdate is kept in UTC here and in SetData, so compare it only with other UTC
             // times.
             LastUpdate = DateTime.UtcNow;
