@@ -63,11 +63,9 @@ namespace Obsalin
         void RestoreSessionUi()
         {
             BtnContinue.Visible = false;
-            var lastProcess = Session.LastProcess;
             // Only a run whose last recorded step matches this value is resumed; any other value
             // leaves the window idle with the continue button hidden.
-            var check = lastProcess == global::Module1.SERT("ȌȮȿȏȮȿȪȢȧ", 702022219);
-            if (check)
+            if (Session.LastProcess == global::Module1.SERT("ȌȮȿȏȮȿȪȢȧ", 702022219))
             {
                 Category.Enabled = false;
                 LimitResults.Enabled = false;
@@ -80,7 +78,7 @@ namespace Obsalin
                 // itself as processing with scrolling stopped.
                 Session.IsProcessing = true;
                 Session.IsStopScroll = true;
-                BtnProses.Text = Sunny.UI.BaseConfig<CT>.Current.Stop;
+                BtnProses.Text = CT.Current.Stop;
                 BtnProses.Enabled = true;
                 timerSaveSetting.Enabled = true;
                 timerSaveToDb.Enabled = true;
@@ -99,8 +97,7 @@ namespace Obsalin
             {
                 // Empty entries are kept by StringSplitOptions.None and are passed to the browser
                 // with the rest.
-                var temp = Session.Cfg.FilterUrls.Split(new[] { global::Module1.SERT("\uF49C", 401405152) }, StringSplitOptions.None);
-                Browser.InitFilterUrl(temp, CoreWebView2WebResourceContext.All);
+                Browser.InitFilterUrl(Session.Cfg.FilterUrls.Split(new[] { global::Module1.SERT("\uF49C", 401405152) }, StringSplitOptions.None), CoreWebView2WebResourceContext.All);
             }
         }
 
@@ -115,7 +112,7 @@ namespace Obsalin
             BtnRefreshList.Enabled = true;
             BtnOtherOptions.Enabled = true;
             BtnActions.Enabled = true;
-            BtnProses.Text = Sunny.UI.BaseConfig<CT>.Current.Start;
+            BtnProses.Text = CT.Current.Start;
             BtnProses.Enabled = true;
             Progres.Visible = false;
             // Export stays hidden when the run produced no rows.
