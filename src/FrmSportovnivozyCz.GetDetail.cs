@@ -2,6 +2,7 @@ using Mapster;
 using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
 using Obsalin.SportovnivozyCz.Model;
+using SixLabors.ImageSharp;
 using SixLabors.ImageSharp.Formats.Jpeg;
 using SixLabors.ImageSharp.PixelFormats;
 using SixLabors.ImageSharp.Processing;
@@ -120,14 +121,14 @@ namespace Obsalin
                                         if (File.Exists(downloadFolder + global::Module1.SERT("", 867619815))) File.Delete(downloadFolder + global::Module1.SERT("", 909532468));
                                         webClient.DownloadFile(new Uri(imageUrl), downloadFolder + global::Module1.SERT("", 738060996));
                                     }
-                                    using (imageContext.backgroundImage = SixLabors.ImageSharp.Image.Load<Rgba32>(downloadFolder + global::Module1.SERT("", 635873158)))
-                                    using (var backgroundCanvas = new SixLabors.ImageSharp.Image<Rgba32>(new SixLabors.ImageSharp.Configuration(), 800, 600, SixLabors.ImageSharp.Color.White))
+                                    using (imageContext.backgroundImage = Image.Load<Rgba32>(downloadFolder + global::Module1.SERT("", 635873158)))
+                                    using (var backgroundCanvas = new Image<Rgba32>(new Configuration(), 800, 600, Color.White))
                                     {
-                                        backgroundCanvas.Mutate(new Action<IImageProcessingContext>(imageContext.DrawBackground));
-                                        SixLabors.ImageSharp.ImageExtensions.Save(backgroundCanvas, downloadFolder + global::Module1.SERT("", 1722276441), new JpegEncoder());
+                                        backgroundCanvas.Mutate(imageContext.DrawBackground);
+                                        backgroundCanvas.Save(downloadFolder + global::Module1.SERT("", 1722276441), new JpegEncoder());
                                     }
                                     stepIndex = 14;
-                                    using (var ocrEngine = new TesseractOCR.Engine(downloadFolder ?? "", TesseractOCR.Enums.Language.English, TesseractOCR.Enums.EngineMode.Default, null, null, false, null))
+                                    using (var ocrEngine = new TesseractOCR.Engine(downloadFolder, TesseractOCR.Enums.Language.English, TesseractOCR.Enums.EngineMode.Default, null, null, false, null))
                                     {
                                         stepIndex = 15;
                                         using (var ocrImage = TesseractOCR.Pix.Image.LoadFromFile(downloadFolder + global::Module1.SERT("㏙㎓㎒㎟㎂㏘㎜㎆㎑", 740111350)))
